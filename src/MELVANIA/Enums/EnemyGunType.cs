@@ -1,0 +1,14 @@
+namespace MELVANIA.Enums
+{
+    /// <summary>
+    /// None is 0, the value of any unset field. Append new types to keep serialized values stable.
+    /// </summary>
+    public enum EnemyGunType
+    {
+        None,
+
+        Type1,
+        Type2,
+        Type3
+    }
+}
