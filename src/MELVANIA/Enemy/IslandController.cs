@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using MELVANIA.Misc;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using BS.GUI;
 using MELVANIA.Managers;
 
 namespace MELVANIA.Enemy

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using MELVANIA.Managers;
-using Utils;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Controllers;
 using MELVANIA.Enemy;

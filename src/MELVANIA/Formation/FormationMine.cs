@@ -1,6 +1,5 @@
 using UnityEngine;
 using MELVANIA.Managers;
-using Utils;
 using FluffyUnderware.Curvy;
 using FluffyUnderware.Curvy.Controllers;
 using MELVANIA.Enemy;

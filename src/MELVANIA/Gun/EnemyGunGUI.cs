@@ -1,7 +1,5 @@
 using UnityEngine;
-using Utils;
 using MELVANIA.Enums;
-using MELVANIA.Starter;
 using UnityEngine.SceneManagement;
 using MELVANIA.Managers;
 

@@ -1,7 +1,6 @@
 using MELVANIA.Enums;
 using DarkTonic.MasterAudio;
 using UnityEngine;
-using BS.GUI;
 using MELVANIA.Misc;
 using MELVANIA.SO;
 using MELVANIA.Managers;

@@ -113,6 +113,7 @@ namespace MELVANIA.Managers
         //Called when the player dies
         public void RunEnd(int _stageReached)
         {
+            stageReached = _stageReached;
 
             //get run fps
 

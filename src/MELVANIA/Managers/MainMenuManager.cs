@@ -5,7 +5,6 @@ using MELVANIA.SO;
 using SmartLocalization;
 using MELVANIA.UI;
 using System;
-using MELVANIA.Stats;
 using MELVANIA.Misc;
 using DarkTonic.MasterAudio;
 namespace MELVANIA.Managers

@@ -1,6 +1,5 @@
 using UnityEngine;
 using MELVANIA.SO;
-using MELVANIA.Stats;
 using MELVANIA.Player;
 using MELVANIA.Enemy;
 using MELVANIA.Misc;

@@ -44,7 +44,7 @@ namespace MELVANIA.Player
 
             playerFireRate = _playerFireRate;
 
-            gunsData = _guns;
+            gunDatas = _guns;
 
             spellDatas = _spellDatas;
 
@@ -68,8 +68,7 @@ namespace MELVANIA.Player
                     mainGunToActivate = mainGuns[(int)mainGunType];
                     mainGunToActivate.gameObject.SetActive(true);
 
-                    // The lookup uses the public gunDatas field, not the gunsData passed to Init;
-                    // entry 0 serves as the default data.
+                    // Entry 0 serves as the default data.
                     GunDataSO currentMainGunDataSO = gunDatas.gunDatas.Find(X => X.mainGunType == mainGunType);
                     GunDataSO defGunDataSO = gunDatas.gunDatas[0];
 
