@@ -15,7 +15,11 @@ namespace Play
 	/// </summary>
 	public static class HarnessScenes
 	{
-		/// <summary>J22: AdsTester with status and coin texts; an AdsManager initialises the ad service in its Start.</summary>
+		/// <summary>
+		/// J22: AdsTester with status and coin texts and a button per handler. The ad service starts
+		/// when the AdsManager (initialises ads in its Start) is switched on by the InitializeAds
+		/// button (onClick -> GameObject.SetActive(true)); before that every placement is not ready.
+		/// </summary>
 		public static void AdsTest()
 		{
 			Transform c = Ui.Canvas("AdsCanvas").transform;
@@ -26,7 +30,10 @@ namespace Play
 			Ui.Button(c, "ShowRewardedAd", t.ShowRewardedAd);
 			Ui.Button(c, "ShowNormalAd", t.ShowNormalAd);
 			Ui.Button(c, "UpdateCoins", t.UpdateCoins);
-			Ui.Node("AdsManager").AddComponent<AdsManager>().gameID = "3012345";
+			GameObject ads = Ui.Node("AdsManager");
+			ads.AddComponent<AdsManager>().gameID = "3012345";
+			ads.SetActive(false);
+			Ui.Button(c, "InitializeAds", () => ads.SetActive(true));
 		}
 
 		/// <summary>J23: AnalyticsTester with its status text and a send button.</summary>
@@ -91,7 +98,7 @@ namespace Play
 
 		/// <summary>
 		/// J27: the prototype enemy set. EnemeySpawner rolls every 2 s and EnemySpawnController puts
-		/// one of two prototype enemies on a ring (radius 8) with one of three movement patterns;
+		/// one of two prototype enemies on a ring (radius 6) with one of three movement patterns;
 		/// an EnemyGroupController sends four spline-riding enemies 1.5 s apart (AttachCurvy), each
 		/// removed at the spline end (SplineController end -> CurvyEndListener).
 		/// </summary>
@@ -117,7 +124,7 @@ namespace Play
 			GameObject b = ProtoPrefab("ProtoEnemyB", 5f);
 
 			EnemySpawnController spawnController = Ui.Node("EnemySpawnController").AddComponent<EnemySpawnController>();
-			spawnController.spawnRadius = 8f;
+			spawnController.spawnRadius = 6f;
 			spawnController.movementPatterns = patterns;
 			spawnController.enemyPrefabs = new List<GameObject> { a, b };
 			spawnController.offsetCenter = Vector3.zero;

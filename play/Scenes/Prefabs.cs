@@ -118,6 +118,7 @@ namespace Play
 			{
 				GameObject e = Prefab("Explosion" + (ExplosionType)i);
 				Model(e);
+				e.AddComponent<ParticleSystem>();
 				pooler.explosionPrefabs[i] = e;
 			}
 
@@ -247,17 +248,17 @@ namespace Play
 			e = Enemy<EnemyController>(enemies, "EnemyFighter", EnemyType.Air, 1f, 20f, 6f, 1, 3,
 				"Single Straight3 Straight4 Straight5 VSmall V Arrow ArrowSmall EchleonLeft EchleonRight DoubleLeft DoubleRight Delta Multi2 Multi4",
 				0, 1, 2, 3, 4, 5, 6, 7);
-			EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType1, 3, 2, 0.6f, 0f);
+			EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType1, 3, 2, 0f, 0f);
 
 			e = Enemy<EnemyController>(enemies, "EnemyHeavyFighter", EnemyType.Air, 2f, 50f, 4.5f, 2, 4,
 				"Single Straight3 Diamond HollowDiamond DeltaInverted Parallel3 Multi6", 0, 1, 2, 3, 4, 7);
-			EnemyGunController spread = EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType2, 2, 3, 0.6f, 0f);
+			EnemyGunController spread = EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType2, 2, 3, 0f, 0f);
 			spread.extraBulletOrigins.Add(Child(spread.gameObject, "MuzzleLeft", new Vector3(-0.3f, 0f, 0.5f), -20f).transform);
 			spread.extraBulletOrigins.Add(Child(spread.gameObject, "MuzzleRight", new Vector3(0.3f, 0f, 0.5f), 20f).transform);
 
 			e = Enemy<EnemyController>(enemies, "EnemyRocketPlane", EnemyType.Air, 2.5f, 40f, 4f, 2, 5,
 				"Single Straight3 DoubleLeft DoubleRight Multi2", 0, 1, 2, 5, 6, 7);
-			EnemyLauncherController launcher = EGun<EnemyLauncherController>(e, "Launcher", Data.EnemyLauncher, BulletType.EnemyRocket1, 1, 1, 0.6f, 0f);
+			EnemyLauncherController launcher = EGun<EnemyLauncherController>(e, "Launcher", Data.EnemyLauncher, BulletType.EnemyRocket1, 1, 1, 0f, 0f);
 			launcher.explosionRadius = 1.5f;
 			launcher.slerpFactor = 0.04f;
 
@@ -272,7 +273,7 @@ namespace Play
 
 			e = Enemy<EnemyController>(enemies, "EnemyBoat", EnemyType.Ocean, 1.5f, 30f, 3.5f, 1, 3,
 				"Single Straight3 Straight6 Straight8 Parallel3 Multi8 Multi10 Multi12", 0, 1, 2, 3, 4);
-			EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType3, 3, 3, 0.6f, 0f);
+			EGun<EnemyGunController>(e, "Gun", Data.EnemyGun, BulletType.EnemyType3, 3, 3, 0f, 0f);
 
 			// Gunship: two turrets with their own health bars, a bow that only rams.
 			e = Enemy<EnemyController>(enemies, "EnemyGunship", EnemyType.Ocean, 4f, 120f, 2.5f, 3, 6, "Single Multi2", 0, 1, 2);
@@ -283,7 +284,7 @@ namespace Play
 			bow.AddComponent<PlayerMelleHitRelay>().enemyController = e;
 
 			e = Enemy<EnemyController>(enemies, "EnemyLaserShip", EnemyType.Ocean, 3.5f, 90f, 2.5f, 2, 5, "Single Multi2", 1, 2, 0);
-			EnemyLaserController laser = EGun<EnemyLaserController>(e, "Laser", Data.EnemyLaser, BulletType.None, 8, 8, 0.8f, 0f);
+			EnemyLaserController laser = EGun<EnemyLaserController>(e, "Laser", Data.EnemyLaser, BulletType.None, 8, 8, 0f, 0f);
 			laser.beamWidth = 1;
 			laser.beamHeight = 1;
 			laser.lineRenderer = laser.gameObject.AddComponent<LineRenderer>();
@@ -303,9 +304,9 @@ namespace Play
 			Island(enemies);
 
 			e = Enemy<EnemyLandController>(landEnemies, "LandTurret", EnemyType.Land, 1.5f, 40f, 0f, 1, 3, "");
-			EGun<EnemyGunController>(e, "Gun", Data.EnemyTurret, BulletType.EnemyType5, 3, 3, 0.6f, 0f);
+			EGun<EnemyGunController>(e, "Gun", Data.EnemyTurret, BulletType.EnemyType5, 3, 3, 0f, 0f);
 			e = Enemy<EnemyLandController>(landEnemies, "LandRocketTurret", EnemyType.Land, 2.5f, 60f, 0f, 2, 4, "");
-			launcher = EGun<EnemyLauncherController>(e, "Launcher", Data.EnemyLauncher, BulletType.EnemyRocket2, 1, 2, 0.6f, 0f);
+			launcher = EGun<EnemyLauncherController>(e, "Launcher", Data.EnemyLauncher, BulletType.EnemyRocket2, 1, 2, 0f, 0f);
 			launcher.explosionRadius = 1.5f;
 			launcher.slerpFactor = 0.04f;
 			return enemies;

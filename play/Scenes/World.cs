@@ -276,8 +276,6 @@ namespace Play
 			pick.AddComponent<PlayerPickupTrigger>();
 
 			sw.playerController = pc;
-			sw.gunDatas = w.master.guns;
-			sw.spellDatas = w.master.spellDatas;
 			sw.mainGuns = new List<GunController>();
 			sw.sideGuns = new List<SideGunController>();
 			sw.spells = new List<SpellController>();

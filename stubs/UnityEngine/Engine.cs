@@ -491,6 +491,10 @@ namespace UnityEngine
             }
             foreach (GameObject g in scene.ToArray())
                 if (!g.destroyed && g.tr.par == null && !g.keepOnLoad) DestroyGameObject(g, true);
+            // Prefabs belong to the scene that built them; the next builder makes its own.
+            foreach (GameObject g in prefabs.ToArray())
+                if (!g.destroyed && g.tr.par == null) DestroyGameObject(g, false);
+            prefabs.Clear();
             scene.RemoveAll(g => g.destroyed);
             destroyQueue.RemoveAll(kv => kv.Key.IsDead);
             ActiveScene = name;

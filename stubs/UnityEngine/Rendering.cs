@@ -211,3 +211,27 @@ namespace UnityEngine
         public static void DrawTexture(Rect position, Texture image) { Drawn.Add("bar " + position + " " + color); }
     }
 }
+
+namespace UnityEngine
+{
+    public enum ParticleSystemStopAction { None, Disable, Destroy }
+
+    // A particle effect: plays for `duration` seconds each time its object is enabled, then stops,
+    // turning its object off or destroying it as `stopAction` says (as explosion prefabs are set up).
+    public sealed class ParticleSystem : MonoBehaviour
+    {
+        public float duration = 1f;
+        public ParticleSystemStopAction stopAction = ParticleSystemStopAction.Disable;
+        float playing;
+
+        void OnEnable() { playing = 0f; }
+
+        void Update()
+        {
+            playing += Time.deltaTime;
+            if (playing < duration) return;
+            if (stopAction == ParticleSystemStopAction.Disable) gameObject.SetActive(false);
+            else if (stopAction == ParticleSystemStopAction.Destroy) Destroy(gameObject);
+        }
+    }
+}
