@@ -74,12 +74,16 @@ namespace Play
 						break;
 					case "key": Key(Rest(line, 1)); break;
 					case "show": Show(); break;
+					case "ad":
+						// How the next shown ad ends: finished, skipped or failed.
+						UnityEngine.Advertisements.Advertisement.NextResult = (UnityEngine.Advertisements.ShowResult)Enum.Parse(typeof(UnityEngine.Advertisements.ShowResult), parts[1], true);
+						break;
 					case "quit":
 						Engine.Quit();
 						Quitted = true;
 						Output.WriteLine("quit");
 						break;
-					default: Error("unknown command '" + cmd + "' (wait, click, slide, type, touch, release, key, show, quit)"); break;
+					default: Error("unknown command '" + cmd + "' (wait, click, slide, type, touch, release, key, ad, show, quit)"); break;
 				}
 			}
 			catch (Exception e)

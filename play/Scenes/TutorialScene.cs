@@ -23,6 +23,8 @@ namespace Play
 			if (AnalyticsManager.instance == null)
 				LoadingScene.Managers();
 			WorldRefs w = World.Build();
+			// The drill cannot be lost: the tutorial scene has no death or summary screens.
+			w.player.isGodMode = true;
 
 			// Instruction panel: moves in from below with each message and out again when read.
 			GameObject canvas = Ui.Canvas("TutorialCanvas");
