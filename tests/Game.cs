@@ -26,6 +26,7 @@ namespace Melvania.Tests
 				string[] kv = pair.Split('=');
 				PlayerPrefs.SetInt(kv[0], int.Parse(kv[1]));
 			}
+			Play.Host.Quitted = false;
 			Engine.Start(scene);
 			Engine.Step();
 		}
