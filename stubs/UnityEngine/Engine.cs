@@ -510,6 +510,8 @@ namespace UnityEngine
             try { b(); }
             finally { building = false; }
             Sweep(scene.ToArray());
+            // The load ends its frame: objects destroyed in Awake go before any Start.
+            RunDestroys();
         }
     }
 }
