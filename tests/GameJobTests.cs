@@ -267,7 +267,7 @@ namespace Melvania.Tests
 			Assert.True(!Rm.paused && Menu.inGameMenuCanvas.activeSelf && Rm.wake.activeSelf);
 			Assert.Equal(new[] { 1f, 1f, 0.05f, 0.1f }, new[] { Rm.enemyMovementTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
 			Game.Do("click Pause", "click Exit");
-			Assert.True(Menu.mainMenuManagerCanvas.activeSelf && !Rm.inRun);
+			Assert.True(Menu.mainMenuManagerCanvas.activeSelf && !Menu.pauseMenuCanvas.activeSelf && !Rm.inRun);
 			RunManager before = Rm;
 			Game.Do("click BattleOrBuy1", "click Pause", "click Restart", "wait 0.1");
 			Assert.True(before == null);                                     // GameScene was loaded again

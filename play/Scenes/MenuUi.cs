@@ -139,11 +139,10 @@ namespace Play
 			mm.inGameMenuCanvas = inGame;
 			Ui.Button(inGame.transform, "Pause", mm.PauseGame);
 
-			// ---- pause (the same canvas serves as pauseMenuCanvas and inGamePauseCanvas) ----
+			// ---- pause ----
 			GameObject pause = Ui.Canvas("PauseCanvas", null, false);
 			Transform p = pause.transform;
 			mm.pauseMenuCanvas = pause;
-			mm.inGamePauseCanvas = pause;
 			Label(p, "PausedTitle", "Paused", TitleSize);
 			Btn(p, "Resume", mm.ResumeRun, "Resume");
 			Btn(p, "Restart", mm.RestartRun, "Restart");

@@ -248,13 +248,9 @@ namespace MELVANIA.Managers
             SceneManager.LoadScene ("GameScene");
         }
 
-        /// <summary>
-        /// Hides inGamePauseCanvas, not pauseMenuCanvas, so the canvas opened by PauseGame stays
-        /// active unless something else closes it.
-        /// </summary>
         public void ExitRun()
         {
-            inGamePauseCanvas.SetActive(false);
+            pauseMenuCanvas.SetActive(false);
             mainMenuManagerCanvas.SetActive(true);
             RunManager.instance.ExitRun();
         }
