@@ -24,7 +24,6 @@ namespace Play
 
 		static string lastScene;
 		static float lastLevelTime;
-		static int loadFrame = -1;
 
 		public static void Run(TextReader input, TextWriter output)
 		{
@@ -75,7 +74,7 @@ namespace Play
 					case "key": Key(Rest(line, 1)); break;
 					case "show": Show(); break;
 					case "ad":
-						// How the next shown ad ends: finished, skipped or failed.
+						// How every ad shown from now on ends, until changed: finished, skipped or failed.
 						UnityEngine.Advertisements.Advertisement.NextResult = (UnityEngine.Advertisements.ShowResult)Enum.Parse(typeof(UnityEngine.Advertisements.ShowResult), parts[1], true);
 						break;
 					case "quit":
@@ -173,7 +172,6 @@ namespace Play
 			if (s != lastScene || t < lastLevelTime)
 			{
 				lastScene = s;
-				loadFrame = Time.frameCount;
 				Output.WriteLine("[scene " + s + "]");
 			}
 			lastLevelTime = t;
@@ -186,7 +184,7 @@ namespace Play
 		static void Settle()
 		{
 			NoteScene();
-			if (Time.frameCount == loadFrame)
+			if (Time.timeSinceLevelLoad == 0f)
 				Frame();
 		}
 
@@ -194,6 +192,7 @@ namespace Play
 
 		static void Show()
 		{
+			Settle();
 			StringBuilder sb = new StringBuilder();
 			sb.AppendLine("scene " + Engine.ActiveScene + ", time " + F(Time.time));
 			List<string> buttons = new List<string>();
@@ -212,6 +211,8 @@ namespace Play
 					world[n] = c + 1;
 					continue;
 				}
+				if (!OnScreen(go))
+					continue;
 				Text t = go.GetComponent<Text>();
 				if (t != null && t.enabled)
 					sb.AppendLine("  text " + go.name + ": " + t.text + (t.font != null ? "  [" + t.font.name + " " + t.fontSize + "]" : ""));
@@ -257,13 +258,29 @@ namespace Play
 			return false;
 		}
 
-		/// <summary>The anchored position of a moved UI element (e.g. the loading ship).</summary>
+		/// <summary>
+		/// A UI element is on the screen when its anchored position added up its parents below the
+		/// canvas (from the screen's bottom-left corner, as screen points are) lies inside the screen.
+		/// </summary>
+		static bool OnScreen(GameObject go)
+		{
+			float x = 0f, y = 0f;
+			for (Transform t = go.transform; t != null && t.GetComponent<Canvas>() == null; t = t.parent)
+			{
+				x += t.localPosition.x;
+				y += t.localPosition.y;
+			}
+			return x >= 0f && x <= Screen.width && y >= 0f && y <= Screen.height;
+		}
+
+		/// <summary>The anchored position of a moved UI element (e.g. the loading ship) and its size.</summary>
 		static string Where(GameObject go)
 		{
 			RectTransform r = go.GetComponent<RectTransform>();
-			if (r == null || r.anchoredPosition == Vector2.zero)
+			if (r == null)
 				return "";
-			return " at " + F(r.anchoredPosition.x) + "," + F(r.anchoredPosition.y);
+			return (r.anchoredPosition == Vector2.zero ? "" : " at " + F(r.anchoredPosition.x) + "," + F(r.anchoredPosition.y))
+				+ " size " + F(r.sizeDelta.x) + "x" + F(r.sizeDelta.y);
 		}
 
 		// ---------- helpers ----------
@@ -273,7 +290,7 @@ namespace Play
 		{
 			foreach (GameObject go in new List<GameObject>(Engine.Objects))
 			{
-				if (go == null || go.name != name || !go.activeInHierarchy)
+				if (go == null || go.name != name || !go.activeInHierarchy || (IsUi(go) && !OnScreen(go)))
 					continue;
 				T c = go.GetComponent<T>();
 				if (c != null && c.enabled)

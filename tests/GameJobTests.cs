@@ -268,8 +268,11 @@ namespace Melvania.Tests
 			Assert.Equal(new[] { 1f, 1f, 0.05f, 0.1f }, new[] { Rm.enemyMovementTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
 			Game.Do("click Pause", "click Exit");
 			Assert.True(Menu.mainMenuManagerCanvas.activeSelf && !Menu.pauseMenuCanvas.activeSelf && !Rm.inRun);
+			float offset = Rm.waterBaseRenderer.material.mainTextureOffset.y;
+			Game.Do("click BattleOrBuy1", "wait 0.5");                        // a new run: the water moves again
+			Assert.True(Rm.wake.activeSelf && Rm.waterBaseRenderer.material.mainTextureOffset.y > offset);
 			RunManager before = Rm;
-			Game.Do("click BattleOrBuy1", "click Pause", "click Restart", "wait 0.1");
+			Game.Do("click Pause", "click Restart", "wait 0.1");
 			Assert.True(before == null);                                     // GameScene was loaded again
 			Assert.True(Menu.mainMenuManagerCanvas.activeSelf && !Rm.inRun);
 		}
@@ -303,13 +306,13 @@ namespace Melvania.Tests
 		public void J13_TutorialPlaysThroughToGameSceneAndCanBeReplayed()
 		{
 			Game.Load("Tutorial");
-			string[] read = { "wait 1.2", "click InstructionRead" };
+			string[] read = { "wait 1.5", "click InstructionRead" };
 			Game.Do(read); Game.Do(read); Game.Do(read);                                         // missions 0-2
-			Game.Do("wait 1.2", "touch 233 1114", "wait 1", "touch 847 1114", "wait 1", "release"); // 3: travel points
+			Game.Do("wait 1.5", "touch 233 1114", "wait 1", "touch 847 1114", "wait 1", "release"); // 3: travel points
 			Game.Do(read); Game.Do("touch 540 422", "wait 1", "release");                     // 4-5: gun crate
 			Game.Do("wait 11", "click InstructionRead", "touch 540 1498", "wait 1", "touch 540 700", "wait 1", "release"); // 6-8
 			Game.Do("wait 15", "click InstructionRead", "touch 540 1498", "wait 1", "release", "wait 0.2", "click Spell1"); // 9-12
-			Game.Do("wait 1.2", "click InstructionRead", "wait 12.5", "click InstructionRead", "wait 8"); // 13-16: waves, rescue
+			Game.Do("wait 1.5", "click InstructionRead", "wait 12.5", "click InstructionRead", "wait 8"); // 13-16: waves, rescue
 			Assert.Equal(1, Sm.humansRescued);
 			Game.Do("click InstructionRead", "wait 0.1");                                     // 17
 			Assert.Equal(Enumerable.Range(1, 9).Select(i => "Analytics: currentTutorialStage {TutorialStage=" + i + "}"),

@@ -279,13 +279,13 @@ namespace Melvania.Tests
 			Assert.Equal(tm.instructionMessages[0], message.text);
 			Assert.Equal(0, CountLive("FormationLeader"));
 
-			Game.Do("click InstructionRead", "wait 1.1");
+			Game.Do("click InstructionRead", "wait 1.5");
 			Assert.Equal(tm.instructionMessages[1], message.text);
-			Game.Do("click InstructionRead", "wait 1.1", "click InstructionRead", "wait 1.1");
+			Game.Do("click InstructionRead", "wait 1.5", "click InstructionRead", "wait 1.5");
 			Assert.True(tm.travelPoint1.activeSelf);
 			tm.TraveledToTravelPoint();
 			tm.TraveledToTravelPoint();
-			Game.Do("wait 1.1");
+			Game.Do("wait 1.5");
 			Assert.Equal(tm.instructionMessages[3], message.text);
 
 			// Mission 4 shows the crate; a pickup counts only once its instruction is read.

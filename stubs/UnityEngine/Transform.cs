@@ -85,9 +85,9 @@ namespace UnityEngine
 
     public class RectTransform : Transform
     {
-        [SerializeField] Vector2 anchored;
         [SerializeField] Vector2 size = new Vector2(100, 100);
-        public Vector2 anchoredPosition { get { return anchored; } set { anchored = value; } }
+        // Anchors and pivot are not modelled: the anchored position is the local position's x,y.
+        public Vector2 anchoredPosition { get { return new Vector2(lp.x, lp.y); } set { lp = new Vector3(value.x, value.y, lp.z); } }
         public Vector2 sizeDelta { get { return size; } set { size = value; } }
         public Rect rect { get { return new Rect(-size.x / 2, -size.y / 2, size.x, size.y); } }
     }

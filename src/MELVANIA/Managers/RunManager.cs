@@ -76,6 +76,7 @@ namespace MELVANIA.Managers
 			SpawnPlayer(shipIndex);
 			InitializeSpawner();
 			SetAllScalesTo1();
+			UnpauseWater();
 			Spawner.instance.Init();
 			DropsManager.instance.Init(masterSO.dropDataSO);
 			ScoreManager.instance.Init();
