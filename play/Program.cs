@@ -20,6 +20,7 @@ namespace Play
 			Engine.RegisterScene("TransitionTest", HarnessScenes.TransitionTest);
 			Engine.RegisterScene("DropTest", HarnessScenes.DropTest);
 			Engine.RegisterScene("EnemyTest", HarnessScenes.EnemyTest);
+			Engine.RegisterScene("SpawnerTest", HarnessScenes.SpawnerTest);
 		}
 
 		public static int Main(string[] args)

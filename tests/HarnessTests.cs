@@ -5,11 +5,14 @@ using UnityEngine.UI;
 using UnityEngine.Advertisements;
 using Xunit;
 using MELVANIA.Misc;
+using MELVANIA.Enemy;
+using MELVANIA.Managers;
+using FluffyUnderware.Curvy.Controllers;
 using ProtoEnemy = MELVANIA.External.EnemyController;
 
 namespace Melvania.Tests
 {
-	/// <summary>J22-J27: one test per developer test behaviour, in the small scene the host builds for it.</summary>
+	/// <summary>J22-J28: one test per developer test behaviour, in the small scene the host builds for it.</summary>
 	public class HarnessTests
 	{
 		static T Find<T>(string name) where T : Component
@@ -151,6 +154,37 @@ namespace Melvania.Tests
 				Assert.Equal(1f, Vector3.Dot(e.transform.forward, toCentre.normalized), 3);
 				Assert.Contains(e.GetComponent<ProtoEnemy>().movementPattern, ring.movementPatterns.movementPatterns);
 			}
+			Assert.Empty(Engine.Exceptions);
+		}
+	
+		[Fact]
+		public void J28_SpawnerTestModeSendsTheChosenWaveEveryCooldown()
+		{
+			Random.InitState(3);
+			Game.Load("SpawnerTest");
+			RunManager.instance.playerGunTimeScale = 0f;                      // keep the waves whole
+			Assert.True(RunManager.instance.inRun);
+			// A wave (a V of five fighters, which enter in turn) starts just after each 3 s cooldown.
+			HashSet<GameObject> seen = new HashSet<GameObject>();
+			List<int> starts = new List<int>(), sizes = new List<int>();      // in tenths of a second
+			for (int tenth = 1; tenth <= 80; tenth++)
+			{
+				Game.Do("wait 0.1");
+				List<GameObject> fresh = Engine.Objects.Where(o => o.activeInHierarchy && o.GetComponent<EnemyController>() != null && seen.Add(o)).ToList();
+				if (fresh.Count == 0)
+					continue;
+				Assert.All(fresh, e => Assert.StartsWith("EnemyFighter", e.name));
+				if (starts.Count == 0 || tenth - starts.Last() > 15)
+				{
+					starts.Add(tenth);
+					sizes.Add(0);
+				}
+				sizes[sizes.Count - 1] += fresh.Count;
+			}
+			Assert.True(starts.Count >= 2 && starts.All(t => t % 30 <= 2), string.Join(",", starts));
+			Assert.All(sizes, n => Assert.Equal(5, n));
+			Assert.All(Live("FormationLeader").Select(l => l.GetComponent<SplineController>()).Where(c => c != null),
+				c => Assert.Same(Spawner.instance.splines[2], c.Spline));
 			Assert.Empty(Engine.Exceptions);
 		}
 	}

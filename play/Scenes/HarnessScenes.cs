@@ -10,7 +10,7 @@ using ProtoEnemy = MELVANIA.External.EnemyController;
 namespace Play
 {
 	/// <summary>
-	/// One small scene per developer test behaviour (J22-J27): the objects, texts, buttons, prefabs,
+	/// One small scene per developer test behaviour (J22-J28): the objects, texts, buttons, prefabs,
 	/// spline and data their inspector fields hold. Buttons are named after their handlers.
 	/// </summary>
 	public static class HarnessScenes
@@ -160,6 +160,16 @@ namespace Play
 			group.movementPattern = patterns.movementPatterns[0];
 		}
 
+		/// <summary>
+		/// J28: GameScene with a run going on ship 1 and the Spawner in test mode: every 3 s a roll
+		/// with chance 0.8 sends fighters in a V down spline 2.
+		/// </summary>
+		public static void SpawnerTest()
+		{
+			GameScene.Build();
+			Ui.Node("SpawnerTest").AddComponent<SpawnerTest>();
+		}
+
 		static GameObject ProtoPrefab(string name, float health)
 		{
 			GameObject go = Engine.Prefab(name);
@@ -181,6 +191,18 @@ namespace Play
 		static AnimationCurve Curve(float t0, float v0, float t1, float v1)
 		{
 			return new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
+		}
+	}
+
+	/// <summary>The test scene's script: on Start it begins a run and puts the Spawner in test mode.</summary>
+	public class SpawnerTest : MonoBehaviour
+	{
+		void Start()
+		{
+			GameManager.instance.BattleOrBuy(1);
+			Spawner sp = Spawner.instance;
+			sp.InitForEnemyTest(sp.formations.Find(f => f.name == "FormationV"), sp.enemies.Find(e => e.name == "EnemyFighter"),
+				0, sp.splines[2], 0.8f, 3f, sp.baseTargetRating);
 		}
 	}
 }
