@@ -6,6 +6,7 @@ using DarkTonic.MasterAudio;
 using SmartLocalization;
 using UnityEngine.UI;
 using MELVANIA.Enemy;
+using MELVANIA.Gun;
 using MELVANIA.Enums;
 using MELVANIA.Managers;
 using MELVANIA.Misc;
@@ -200,6 +201,30 @@ namespace Melvania.Tests
 		}
 
 		[Fact]
+		public void J7_HomingRocketsTurnToTheShipAndHurtItOnlyWithinTheirBlastRadius()
+		{
+			StartRun();
+			Rm.playerGunTimeScale = 0f;
+			EnemyRocketController rocket = Rocket(new Vector3(4f, 0f, 8f), 2f);
+			Game.Do("wait 0.3");
+			Assert.True(rocket.transform.forward.x < -0.1f);                 // launched straight down, now heading for the ship
+			Assert.True(Until(() => !rocket.gameObject.activeSelf, 5f));
+			Assert.Equal(90f, Player.HealthPercentage);                        // blew up within 2 units of the ship
+			rocket = Rocket(new Vector3(0f, 0f, 4f), 0.1f);
+			Assert.True(Until(() => !rocket.gameObject.activeSelf, 2f));
+			Assert.Equal(90f, Player.HealthPercentage);                        // blast too small to reach it
+		}
+
+		static EnemyRocketController Rocket(Vector3 position, float radius)
+		{
+			EnemyRocketController r = Pooler.instance.GetBullet(BulletType.EnemyRocket1).GetComponent<EnemyRocketController>();
+			r.Init(position, -Vector3.forward, 10f, 4f, 10f);
+			r.explosionRadius = radius;
+			r.slerpFactor = 0.05f;
+			return r;
+		}
+
+		[Fact]
 		public void J8_PickupsReachingTheShipPayCoinsHealAndSwapTheGun()
 		{
 			StartRun();
@@ -238,6 +263,31 @@ namespace Melvania.Tests
 			Game.Do("wait 3.1", "touch 540 960", "release", "wait 0.1");
 			Assert.Equal(1f, Rm.enemyMovementTimeScale);                     // unfrozen after 3 s
 			Assert.Equal("16", ui.spell1CooldownText.text);                  // 20 s cooldown
+		}
+
+		[Fact]
+		public void J9_ReflectiveShieldEmpBlastAndBulletTimeActOnEnemies()
+		{
+			StartRun("Ship5=1", 5);                                            // reflective shield, EMP blast
+			Rm.playerGunTimeScale = 0f;
+			Game.Do("touch 540 960", "release", "click Spell1");
+			EnemyBulletController bullet = Pooler.instance.GetBullet(BulletType.EnemyType1).GetComponent<EnemyBulletController>();
+			bullet.Init(new Vector3(0f, 0f, 4f), -Vector3.forward, 10f, 8f, 5f);
+			Game.Do("wait 1");
+			Assert.True(bullet.transform.forward.z > 0.9f);                   // turned back
+			Assert.Equal(100f, Player.HealthPercentage);
+
+			EnemyController near = Spawn("EnemyGunship", 0);
+			Assert.True(Until(() => near.transform.position.z < 8f, 5f));
+			EnemyController far = Spawn("EnemyGunship", 1);
+			Game.Do("touch 540 960", "release", "click Spell2", "wait 1");
+			Assert.Equal((near.maxHealth - 50f, far.maxHealth), (near.CurrentHealth, far.CurrentHealth));
+
+			StartRun("Ship2=1", 2);                                            // bullet time
+			Game.Do("touch 540 960", "release", "click Spell1");
+			Assert.Equal(new[] { 0.4f, 0.4f, 0.4f }, new[] { Rm.enemyMovementTimeScale, Rm.enemyGunTimeScale, Rm.enemyBulletTimeScale });
+			Game.Do("wait 4.1");
+			Assert.Equal(new[] { 1f, 1f, 1f }, new[] { Rm.enemyMovementTimeScale, Rm.enemyGunTimeScale, Rm.enemyBulletTimeScale });
 		}
 
 		[Fact]
