@@ -1,7 +1,6 @@
 // Stand-in for the "Curvy" spline asset (FluffyUnderware): a smooth Catmull-Rom curve through
 // control points the host sets, sampled into a length table, and a controller that moves its
 // object along a spline at a speed in units per second and raises OnEndReached at the end.
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.Events;
@@ -181,17 +180,6 @@ namespace FluffyUnderware.Curvy.Controllers
         float distance;
         bool playing;
 
-        public bool IsPlaying
-        {
-            get { return playing; }
-        }
-
-        /// <summary>Distance travelled from the start of the spline, in world units.</summary>
-        public float AbsolutePosition
-        {
-            get { return distance; }
-        }
-
         /// <summary>Put the object at InitialPosition on Spline and start moving.</summary>
         public void Prepare()
         {
@@ -203,11 +191,6 @@ namespace FluffyUnderware.Curvy.Controllers
             distance = Mathf.Clamp01(InitialPosition) * Spline.Length;
             Place();
             playing = true;
-        }
-
-        public void Stop()
-        {
-            playing = false;
         }
 
         protected virtual void Update()

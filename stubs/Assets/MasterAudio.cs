@@ -1,5 +1,5 @@
-// Stand-in for the DarkTonic "Master Audio" asset: a silent audio device. Sounds are only recorded
-// (last name and a count); the volumes and the current playlist are kept for the host and tests.
+// Stand-in for the DarkTonic "Master Audio" asset: a silent audio device. The volumes and the
+// current playlist are kept for the host and tests.
 using System;
 
 namespace DarkTonic.MasterAudio
@@ -19,23 +19,16 @@ namespace DarkTonic.MasterAudio
         /// <summary>Music volume, 0..1.</summary>
         public static float PlaylistMasterVolume = 1f;
 
-        /// <summary>Name of the last sound played (null before any).</summary>
-        public static string LastSound;
-        /// <summary>How many sounds were played since the program started.</summary>
-        public static int SoundsPlayed;
-
         public static PlaylistController OnlyPlaylistController
         {
             get { return playlistController; }
         }
 
-        /// <summary>Plays nothing; records the sound group name.</summary>
+        /// <summary>Plays nothing.</summary>
         public static void PlaySound(string sType, float volumePercentage = 1f, float? pitch = null,
             float delaySoundTime = 0f, string variationName = null, bool isChaining = false,
             bool isSingleSubscribedPlay = false)
         {
-            LastSound = sType;
-            SoundsPlayed++;
         }
     }
 
@@ -43,12 +36,10 @@ namespace DarkTonic.MasterAudio
     {
         /// <summary>Name of the playlist last chosen (null before any).</summary>
         public string CurrentPlaylist;
-        public bool IsPlaying;
 
         public void ChangePlaylist(string playlistName, bool playFirstClip = true)
         {
             CurrentPlaylist = playlistName;
-            IsPlaying = playFirstClip;
             UnityEngine.Debug.Log("[music] playlist " + playlistName);
         }
     }

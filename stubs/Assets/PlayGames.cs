@@ -12,16 +12,6 @@ namespace GooglePlayGames
     {
         public bool authenticated { get; internal set; }
 
-        public string userName
-        {
-            get { return authenticated ? "Player" : ""; }
-        }
-
-        public string id
-        {
-            get { return authenticated ? "g1000" : ""; }
-        }
-
         public void Authenticate(Action<bool> callback)
         {
             authenticated = true;
@@ -52,8 +42,8 @@ namespace GooglePlayGames
         }
 
         /// <summary>
-        /// Makes the platform Social.Active. A fresh, signed-out platform is made when another
-        /// platform is active (e.g. after the stand-in engine's reset).
+        /// Makes the platform Social.Active. A fresh, signed-out platform is made when it is not
+        /// the active one (e.g. after the stand-in engine's reset).
         /// </summary>
         public static PlayGamesPlatform Activate()
         {

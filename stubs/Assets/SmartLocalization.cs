@@ -72,11 +72,6 @@ namespace SmartLocalization
             return null;
         }
 
-        public bool HasKey(string key)
-        {
-            return key != null && texts.ContainsKey(key);
-        }
-
         /// <summary>Loads the language file and raises OnChangeLanguage; false when there is no file.</summary>
         public bool ChangeLanguage(string languageCode)
         {

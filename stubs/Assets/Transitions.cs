@@ -1,9 +1,9 @@
-// Stand-in for the "Beautiful Transitions" asset (FlipWebApps): components that move, scale, rotate
-// or fade their object over a duration (scaled time, run in Update) and raise OnTransitionComplete.
+// Stand-in for the "Beautiful Transitions" asset (FlipWebApps): components that move, scale or fade
+// their object over a duration (scaled time, run in Update) and raise OnTransitionComplete.
 // TransitionIn goes from the In config's start value to the object's normal value (read in Awake);
 // TransitionOut goes from the normal value to the Out config's end value. Move works on
-// localPosition, Scale on localScale, Rotate on localRotation (Euler angles), Fade on the alpha of
-// an Image or Text on the object (Transparency 0 = opaque, 1 = invisible; also kept in Alpha).
+// localPosition, Scale on localScale, Fade (in only) on the alpha of an Image or Text on the object
+// (Transparency 0 = opaque, 1 = invisible). Rotate is only referenced, never played.
 using System;
 using UnityEngine;
 using UnityEngine.Events;
@@ -36,11 +36,6 @@ namespace FlipWebApps.BeautifulTransitions.Scripts.Transitions.Components
         bool running;
         bool runningIn;
         float elapsed;
-
-        public bool IsTransitioning
-        {
-            get { return running; }
-        }
 
         protected abstract TransitionInSettings InConfig { get; }
         protected abstract TransitionSettings OutConfig { get; }
@@ -158,71 +153,45 @@ namespace FlipWebApps.BeautifulTransitions.Scripts.Transitions.Components.GameOb
         }
     }
 
-    public class TransitionRotate : TransitionBase
+    /// <summary>Only referenced by the scripts; nothing plays it.</summary>
+    public class TransitionRotate : MonoBehaviour
     {
-        [Serializable]
-        public class InSettings : TransitionInSettings { public Vector3 StartRotation; }
-        [Serializable]
-        public class OutSettings : TransitionSettings { public Vector3 EndRotation; }
-
-        public InSettings TransitionInConfig = new InSettings();
-        public OutSettings TransitionOutConfig = new OutSettings();
-        Quaternion normal;
-
-        protected override TransitionInSettings InConfig { get { return TransitionInConfig; } }
-        protected override TransitionSettings OutConfig { get { return TransitionOutConfig; } }
-        protected override void Capture() { normal = transform.localRotation; }
-
-        protected override void Apply(bool inward, float t)
-        {
-            transform.localRotation = inward
-                ? Quaternion.Slerp(Quaternion.Euler(TransitionInConfig.StartRotation), normal, t)
-                : Quaternion.Slerp(normal, Quaternion.Euler(TransitionOutConfig.EndRotation), t);
-        }
     }
 
+    /// <summary>Fades in only: nothing fades one out.</summary>
     public class TransitionFade : TransitionBase
     {
         [Serializable]
         public class InSettings : TransitionInSettings { public float StartTransparency = 1f; }
-        [Serializable]
-        public class OutSettings : TransitionSettings { public float EndTransparency = 1f; }
 
         public InSettings TransitionInConfig = new InSettings();
-        public OutSettings TransitionOutConfig = new OutSettings();
         float normal;
 
-        /// <summary>Current opacity (1 - transparency) set by the fade.</summary>
-        public float Alpha { get; private set; }
-
         protected override TransitionInSettings InConfig { get { return TransitionInConfig; } }
-        protected override TransitionSettings OutConfig { get { return TransitionOutConfig; } }
+        protected override TransitionSettings OutConfig { get { return null; } }
 
         protected override void Capture()
         {
             Image image = GetComponent<Image>();
             Text text = GetComponent<Text>();
-            Alpha = image != null ? image.color.a : text != null ? text.color.a : 1f;
-            normal = 1f - Alpha;
+            normal = 1f - (image != null ? image.color.a : text != null ? text.color.a : 1f);
         }
 
         protected override void Apply(bool inward, float t)
         {
-            float transparency = inward ? Mathf.Lerp(TransitionInConfig.StartTransparency, normal, t)
-                : Mathf.Lerp(normal, TransitionOutConfig.EndTransparency, t);
-            Alpha = 1f - transparency;
+            float alpha = 1f - Mathf.Lerp(TransitionInConfig.StartTransparency, normal, t);
             Image image = GetComponent<Image>();
             if (image != null)
             {
                 Color c = image.color;
-                c.a = Alpha;
+                c.a = alpha;
                 image.color = c;
             }
             Text text = GetComponent<Text>();
             if (text != null)
             {
                 Color c = text.color;
-                c.a = Alpha;
+                c.a = alpha;
                 text.color = c;
             }
         }

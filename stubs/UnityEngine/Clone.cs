@@ -13,7 +13,7 @@ namespace UnityEngine
         const BindingFlags Fields = BindingFlags.DeclaredOnly | BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
         static readonly Dictionary<Type, List<FieldInfo>> fieldCache = new Dictionary<Type, List<FieldInfo>>();
 
-        internal static Object Instantiate(Object original, Transform parent, bool setPose, Vector3 pos, Quaternion rot)
+        internal static Object Instantiate(Object original, bool setPose, Vector3 pos, Quaternion rot)
         {
             if (original == null) throw new ArgumentException("The Object you want to instantiate is null.");
             var map = new Dictionary<object, object>(ReferenceEqualityComparer.Instance);
@@ -25,28 +25,20 @@ namespace UnityEngine
                 return copy;
             }
             GameObject src = original as GameObject ?? ((Component)original).gameObject;
-            bool toPrefab = parent != null && parent.go.isPrefab;
-            GameObject root = CloneTree(src, null, map, toPrefab);
+            GameObject root = CloneTree(src, null, map);
             foreach (var kv in new List<KeyValuePair<object, object>>(map))
                 if (kv.Key is Component) CopyFields(kv.Key, kv.Value, map, 0);
             root.name = src.name + "(Clone)";
             Transform t = root.tr;
-            if (parent != null)
-            {
-                t.SetParent(parent, false);
-            }
-            else
-            {
-                t.lp = src.tr.position; t.lr = src.tr.rotation;
-            }
+            t.lp = src.tr.position; t.lr = src.tr.rotation;
             if (setPose) { t.position = pos; t.rotation = rot; }
             Engine.ActivateTree(root);
             return original is GameObject ? root : (Object)map[original];
         }
 
-        static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map, bool toPrefab)
+        static GameObject CloneTree(GameObject src, Transform parent, Dictionary<object, object> map)
         {
-            var g = new GameObject(src.name, toPrefab, src.tr is RectTransform);
+            var g = new GameObject(src.name, false, src.tr is RectTransform);
             g.layer = src.layer; g.tag = src.tag;
             g.SetActiveRaw(src.activeSelf);
             map[src] = g; map[src.tr] = g.tr;
@@ -59,7 +51,7 @@ namespace UnityEngine
                 g.components.Add(n);
                 map[c] = n;
             }
-            foreach (Transform k in src.tr.kids) CloneTree(k.go, g.tr, map, toPrefab);
+            foreach (Transform k in src.tr.kids) CloneTree(k.go, g.tr, map);
             return g;
         }
 

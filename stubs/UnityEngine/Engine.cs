@@ -21,7 +21,7 @@ namespace UnityEngine
         static readonly List<GameObject> prefabs = new List<GameObject>();
         static readonly List<InvokeEntry> invokes = new List<InvokeEntry>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
-        static readonly List<KeyValuePair<Object, double>> destroyQueue = new List<KeyValuePair<Object, double>>();
+        static readonly List<Object> destroyQueue = new List<Object>();
         static readonly List<AsyncOperation> asyncOps = new List<AsyncOperation>();
         static readonly Dictionary<Type, MethodInfo[]> messageCache = new Dictionary<Type, MethodInfo[]>();
         static readonly Dictionary<string, MethodInfo> methodCache = new Dictionary<string, MethodInfo>();
@@ -235,7 +235,7 @@ namespace UnityEngine
             try
             {
                 object r = m.Invoke(c, arg == null ? null : new[] { arg });
-                if (msg == Msg.Start && r is IEnumerator) StartCoroutine((MonoBehaviour)c, (IEnumerator)r, null);
+                if (msg == Msg.Start && r is IEnumerator) StartCoroutine((MonoBehaviour)c, (IEnumerator)r);
             }
             catch (TargetInvocationException e) { Report(e.InnerException); }
         }
@@ -293,9 +293,9 @@ namespace UnityEngine
         {
             invokes.Add(new InvokeEntry { owner = owner, method = method, due = Time.t + Math.Max(0f, time), seq = invokeSeq++ });
         }
-        internal static void CancelInvoke(MonoBehaviour owner, string method)
+        internal static void CancelInvoke(MonoBehaviour owner)
         {
-            invokes.RemoveAll(e => e.owner == (object)owner && (method == null || e.method == method));
+            invokes.RemoveAll(e => e.owner == (object)owner);
         }
 
         static void RunInvokes()
@@ -316,7 +316,7 @@ namespace UnityEngine
 
         // ---- coroutines ----
 
-        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine, string name)
+        internal static Coroutine StartCoroutine(MonoBehaviour owner, IEnumerator routine)
         {
             if (routine == null) return null;
             if (owner.IsDead || !Live(owner.go))
@@ -324,16 +324,11 @@ namespace UnityEngine
                 Debug.LogWarning("Coroutine couldn't be started because the the game object '" + owner.name + "' is inactive!");
                 return null;
             }
-            var co = new Coroutine { owner = owner, methodName = name };
+            var co = new Coroutine { owner = owner };
             co.stack.Push(routine);
             coroutines.Add(co);
             StepCoroutine(co);
             return co;
-        }
-
-        internal static void StopCoroutines(MonoBehaviour owner, Predicate<Coroutine> which)
-        {
-            foreach (Coroutine co in coroutines) if (co.owner == (object)owner && which(co)) co.done = true;
         }
 
         static void StepCoroutine(Coroutine co)
@@ -392,17 +387,14 @@ namespace UnityEngine
 
         // ---- destroy ----
 
-        internal static void ScheduleDestroy(Object o, float delay)
-        {
-            destroyQueue.Add(new KeyValuePair<Object, double>(o, Time.t + Math.Max(0f, delay)));
-        }
+        internal static void ScheduleDestroy(Object o) { destroyQueue.Add(o); }
 
         static void RunDestroys()
         {
             if (destroyQueue.Count == 0) return;
-            var due = destroyQueue.FindAll(kv => kv.Value <= Time.t + 1e-9);
-            destroyQueue.RemoveAll(kv => kv.Value <= Time.t + 1e-9);
-            foreach (var kv in due) DestroyNow(kv.Key);
+            var due = destroyQueue.ToArray();
+            destroyQueue.Clear();
+            foreach (Object o in due) DestroyNow(o);
             scene.RemoveAll(g => g.destroyed);
             prefabs.RemoveAll(g => g.destroyed);
         }
@@ -467,7 +459,7 @@ namespace UnityEngine
             foreach (AsyncOperation op in asyncOps.ToArray())
             {
                 if (op.progress < 0.9f) op.progress = Math.Min(0.9f, op.progress + 0.3f);
-                else if (op.allowSceneActivation && pendingScene == null)
+                else if (pendingScene == null)
                 {
                     asyncOps.Remove(op);
                     pendingScene = op.scene;
@@ -496,7 +488,7 @@ namespace UnityEngine
                 if (!g.destroyed && g.tr.par == null) DestroyGameObject(g, false);
             prefabs.Clear();
             scene.RemoveAll(g => g.destroyed);
-            destroyQueue.RemoveAll(kv => kv.Key.IsDead);
+            destroyQueue.RemoveAll(o => o.IsDead);
             ActiveScene = name;
             Time.levelStart = Time.t;
             Build(name);
@@ -518,13 +510,11 @@ namespace UnityEngine
 
 namespace UnityEngine.SceneManagement
 {
-    public enum LoadSceneMode { Single, Additive }
+    public enum LoadSceneMode { Single }
 
     public static class SceneManager
     {
         public static void LoadScene(string sceneName) { Engine.RequestLoad(sceneName); }
-        public static void LoadScene(string sceneName, LoadSceneMode mode) { Engine.RequestLoad(sceneName); }
-        public static AsyncOperation LoadSceneAsync(string sceneName) { return Engine.RequestLoadAsync(sceneName); }
         public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return Engine.RequestLoadAsync(sceneName); }
     }
 }
@@ -532,12 +522,11 @@ namespace UnityEngine.SceneManagement
 namespace UnityEngine
 {
     // Scene loads: progress rises 0.3 a frame to 0.9, then the load happens at the end of the next frame.
-    public class AsyncOperation : YieldInstruction
+    public class AsyncOperation
     {
         internal string scene;
         public float progress { get; internal set; }
         public bool isDone { get; internal set; }
-        public bool allowSceneActivation { get; set; }
-        internal AsyncOperation() { allowSceneActivation = true; }
+        internal AsyncOperation() { }
     }
 }

@@ -15,12 +15,7 @@ namespace UnityEngine
         public int layer;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, false) { }
-        public GameObject(string name, params Type[] components) : this(name, false)
-        {
-            foreach (Type t in components) AddComponent(t);
-        }
         internal GameObject(string name, bool prefab, bool rect = false)
         {
             this.name = name;
@@ -32,13 +27,11 @@ namespace UnityEngine
         }
 
         public Transform transform { get { return tr; } }
-        public GameObject gameObject { get { return this; } }
         public bool activeSelf { get { return activeSelfField; } }
         public bool activeInHierarchy
         {
             get { return activeSelfField && !destroyed && (tr.par == null || tr.par.go.activeInHierarchy); }
         }
-        public bool CompareTag(string t) { return tag == t; }
 
         public void SetActive(bool value)
         {
@@ -50,23 +43,22 @@ namespace UnityEngine
 
         internal void SetActiveRaw(bool value) { activeSelfField = value; }
 
-        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
-        public Component AddComponent(Type t)
+        public T AddComponent<T>() where T : Component
         {
-            if (t == typeof(RectTransform)) { tr.BecomeRect(); return tr; }
-            if (t == typeof(Transform)) return tr;
-            var c = (Component)Activator.CreateInstance(t, true);
+            Type t = typeof(T);
+            if (t == typeof(RectTransform)) { tr.BecomeRect(); return (T)(Component)tr; }
+            if (t == typeof(Transform)) return (T)(Component)tr;
+            var c = (T)Activator.CreateInstance(t, true);
             c.go = this;
             components.Add(c);
             Engine.ComponentAdded(c);
             return c;
         }
 
-        public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
-        public Component GetComponent(Type t)
+        public T GetComponent<T>()
         {
-            foreach (Component c in components) if (!c.destroyed && t.IsInstanceOfType(c)) return c;
-            return null;
+            foreach (Component c in components) if (!c.destroyed && c is T) return (T)(object)c;
+            return default(T);
         }
     }
 }

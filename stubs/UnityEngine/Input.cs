@@ -9,29 +9,23 @@ namespace UnityEngine
 {
     public static class Time
     {
-        internal static double t, unscaled, levelStart;
-        static float scale = 1f;
+        internal static double t, levelStart;
         public static float time { get { return (float)t; } }
-        public static float unscaledTime { get { return (float)unscaled; } }
         public static float timeSinceLevelLoad { get { return (float)(t - levelStart); } }
         public static float deltaTime { get; private set; }
-        public static float unscaledDeltaTime { get; private set; }
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float timeScale { get { return scale; } set { scale = Math.Max(0f, value); } }
         public static int frameCount { get; private set; }
-        public static float realtimeSinceStartup { get { return (float)unscaled; } }
+        // Time is never scaled here, so real time is game time.
+        public static float realtimeSinceStartup { get { return (float)t; } }
 
         internal static void Advance()
         {
             frameCount++;
-            unscaledDeltaTime = Engine.FrameTime;
-            deltaTime = Engine.FrameTime * scale;
+            deltaTime = Engine.FrameTime;
             t += deltaTime;
-            unscaled += Engine.FrameTime;
         }
         internal static void Reset()
         {
-            t = unscaled = levelStart = 0; scale = 1f; frameCount = 0; deltaTime = 0f; unscaledDeltaTime = 0f;
+            t = levelStart = 0; frameCount = 0; deltaTime = 0f;
         }
     }
 
@@ -75,8 +69,6 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
         public static bool GetKeyDown(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return false; }
     }
 
     // Log lines go to stdout; Logged keeps them (cleared by Engine.Reset).
@@ -85,12 +77,8 @@ namespace UnityEngine
         public static readonly List<string> Logged = new List<string>();
         static void Write(string line) { Logged.Add(line); Console.WriteLine(line); }
         public static void Log(object message) { Write(message == null ? "Null" : message.ToString()); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: " + message); }
-        public static void LogWarning(object message, Object context) { LogWarning(message); }
         public static void LogError(object message) { Write("Error: " + message); }
-        public static void LogError(object message, Object context) { LogError(message); }
         public static void LogException(Exception e) { Write("Exception: " + e); }
     }
 
@@ -161,10 +149,8 @@ namespace UnityEngine
         public static int GetInt(string key, int defaultValue) { return Get(key, defaultValue); }
         public static float GetFloat(string key) { return Get(key, 0f); }
         public static float GetFloat(string key, float defaultValue) { return Get(key, defaultValue); }
-        public static string GetString(string key) { return Get(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, defaultValue); }
         public static bool HasKey(string key) { return Values.ContainsKey(key); }
-        public static void DeleteKey(string key) { if (Values.Remove(key)) Save(); }
         public static void DeleteAll() { Values.Clear(); Save(); }
     }
 }

@@ -1,4 +1,4 @@
-// Part of the stand-in for the Unity engine: Analytics, Advertisements, Social (local platform), WWW (no network).
+// Part of the stand-in for the Unity engine: Analytics, Advertisements, Social, WWW (no network).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -7,14 +7,13 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine.Analytics
 {
-    public enum AnalyticsResult { Ok, NotInitialized, AnalyticsDisabled, TooManyItems, SizeLimitReached, TooManyRequests, InvalidData, UnsupportedPlatform }
+    public enum AnalyticsResult { Ok }
 
     // Prints "Analytics: name {k=v, ...}"; Events keeps those lines (cleared by Engine.Reset).
     public static class Analytics
     {
         public static readonly List<string> Events = new List<string>();
 
-        public static AnalyticsResult CustomEvent(string customEventName) { return CustomEvent(customEventName, null); }
         public static AnalyticsResult CustomEvent(string customEventName, IDictionary<string, object> eventData)
         {
             var b = new StringBuilder("Analytics: ").Append(customEventName).Append(" {");
@@ -43,7 +42,6 @@ namespace UnityEngine.Advertisements
     public class ShowOptions
     {
         public Action<ShowResult> resultCallback { get; set; }
-        public string gamerSid { get; set; }
     }
 
     // Ready once initialised; a shown ad ends at the end of the frame with NextResult (Failed if not initialised).
@@ -53,16 +51,9 @@ namespace UnityEngine.Advertisements
         public static bool isInitialized { get; private set; }
         static readonly List<KeyValuePair<Action<ShowResult>, ShowResult>> pending = new List<KeyValuePair<Action<ShowResult>, ShowResult>>();
 
-        public static void Initialize(string gameId) { Initialize(gameId, false); }
-        public static void Initialize(string gameId, bool testMode)
-        {
-            isInitialized = true;
-        }
+        public static void Initialize(string gameId) { isInitialized = true; }
         public static bool IsReady() { return isInitialized; }
         public static bool IsReady(string placementId) { return isInitialized; }
-        public static void Show() { Show(null, null); }
-        public static void Show(string placementId) { Show(placementId, null); }
-        public static void Show(ShowOptions showOptions) { Show(null, showOptions); }
         public static void Show(string placementId, ShowOptions showOptions)
         {
             ShowResult r = isInitialized ? NextResult : ShowResult.Failed;
@@ -91,9 +82,6 @@ namespace UnityEngine.SocialPlatforms
     public interface ILocalUser
     {
         void Authenticate(Action<bool> callback);
-        bool authenticated { get; }
-        string userName { get; }
-        string id { get; }
     }
 
     public interface ISocialPlatform
@@ -104,69 +92,27 @@ namespace UnityEngine.SocialPlatforms
         void ShowAchievementsUI();
         void ShowLeaderboardUI();
     }
-
-    // The default platform: signing in succeeds; reports are printed and answer true only while signed in.
-    public class Local : ISocialPlatform
-    {
-        class User : ILocalUser
-        {
-            public bool authenticated { get; set; }
-            public string userName { get { return authenticated ? "LocalUser" : ""; } }
-            public string id { get { return authenticated ? "1000" : "0"; } }
-            public void Authenticate(Action<bool> callback)
-            {
-                authenticated = true;
-                Debug.Log("Social: local user signed in");
-                if (callback != null) callback(true);
-            }
-        }
-
-        readonly User user = new User();
-        public ILocalUser localUser { get { return user; } }
-
-        public void ReportProgress(string achievementID, double progress, Action<bool> callback)
-        {
-            Debug.Log("Social: progress " + achievementID + " " + progress.ToString(CultureInfo.InvariantCulture) + (user.authenticated ? "" : " (not signed in)"));
-            if (callback != null) callback(user.authenticated);
-        }
-        public void ReportScore(long score, string board, Action<bool> callback)
-        {
-            Debug.Log("Social: score " + score + " to " + board + (user.authenticated ? "" : " (not signed in)"));
-            if (callback != null) callback(user.authenticated);
-        }
-        public void ShowAchievementsUI() { Debug.Log("Social: achievements UI"); }
-        public void ShowLeaderboardUI() { Debug.Log("Social: leaderboard UI"); }
-    }
 }
 
 namespace UnityEngine
 {
-    // Social API: every call goes to Social.Active (a plain local platform unless something activates another).
+    // Social API: every call goes to Social.Active (none until a platform such as Play Games activates itself).
     public static class Social
     {
-        static ISocialPlatform active;
-        public static ISocialPlatform Active
-        {
-            get { if (active == null) active = new Local(); return active; }
-            set { active = value; }
-        }
+        public static ISocialPlatform Active { get; set; }
         public static ILocalUser localUser { get { return Active.localUser; } }
         public static void ReportProgress(string achievementID, double progress, Action<bool> callback) { Active.ReportProgress(achievementID, progress, callback); }
         public static void ReportScore(long score, string board, Action<bool> callback) { Active.ReportScore(score, board, callback); }
         public static void ShowAchievementsUI() { Active.ShowAchievementsUI(); }
         public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
-        internal static void Reset() { active = null; }
+        internal static void Reset() { Active = null; }
     }
 
     // Only so a download script compiles: there is no network; the request is done at once with empty text.
-    public class WWW : CustomYieldInstruction, IDisposable
+    public class WWW : CustomYieldInstruction
     {
-        public WWW(string url) { this.url = url; }
-        public string url { get; private set; }
+        public WWW(string url) { }
         public string text { get { return ""; } }
-        public string error { get { return "no network"; } }
-        public bool isDone { get { return true; } }
         public override bool keepWaiting { get { return false; } }
-        public void Dispose() { }
     }
 }

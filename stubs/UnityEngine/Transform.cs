@@ -16,7 +16,6 @@ namespace UnityEngine
         public Transform root { get { Transform t = this; while (t.par != null) t = t.par; return t; } }
         public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.par) if (t == p) return true; return false; }
 
-        public void SetParent(Transform p) { SetParent(p, true); }
         public void SetParent(Transform p, bool worldPositionStays)
         {
             if (ReferenceEquals(p, par)) return;
@@ -89,6 +88,5 @@ namespace UnityEngine
         // Anchors and pivot are not modelled: the anchored position is the local position's x,y.
         public Vector2 anchoredPosition { get { return new Vector2(lp.x, lp.y); } set { lp = new Vector3(value.x, value.y, lp.z); } }
         public Vector2 sizeDelta { get { return size; } set { size = value; } }
-        public Rect rect { get { return new Rect(-size.x / 2, -size.y / 2, size.x, size.y); } }
     }
 }

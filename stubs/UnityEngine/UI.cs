@@ -6,7 +6,6 @@ namespace UnityEngine.Events
 {
     public delegate void UnityAction();
     public delegate void UnityAction<T0>(T0 arg0);
-    public delegate void UnityAction<T0, T1>(T0 arg0, T1 arg1);
 
     // Listeners are kept as delegates; Instantiate copies them, rebinding those whose target is a cloned component.
     public abstract class UnityEventBase
@@ -14,13 +13,6 @@ namespace UnityEngine.Events
         internal List<Delegate> calls = new List<Delegate>();
 
         protected void Add(Delegate d) { if (d != null) calls.Add(d); }
-        protected void Remove(Delegate d)
-        {
-            int i = calls.FindLastIndex(x => x.Equals(d));
-            if (i >= 0) calls.RemoveAt(i);
-        }
-        public void RemoveAllListeners() { calls.Clear(); }
-        public int ListenerCount { get { return calls.Count; } }
 
         // A listener on a destroyed Object is skipped, as in Unity.
         protected Delegate[] Live()
@@ -44,7 +36,6 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { Add(call); }
-        public void RemoveListener(UnityAction call) { Remove(call); }
         public void Invoke() { foreach (Delegate d in Live()) ((UnityAction)d)(); }
     }
 
@@ -52,7 +43,6 @@ namespace UnityEngine.Events
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { Remove(call); }
         public void Invoke(T0 arg0) { foreach (Delegate d in Live()) ((UnityAction<T0>)d)(arg0); }
     }
 }
@@ -72,7 +62,6 @@ namespace UnityEngine.UI
     public class Graphic : MonoBehaviour
     {
         public Color color = Color.white;
-        public RectTransform rectTransform { get { return transform as RectTransform; } }
     }
 
     public class Text : Graphic
@@ -84,24 +73,18 @@ namespace UnityEngine.UI
 
     public class Image : Graphic
     {
-        public Sprite sprite;
         public Sprite overrideSprite;
         [SerializeField] float m_FillAmount = 1f;
         public float fillAmount { get { return m_FillAmount; } set { m_FillAmount = Mathf.Clamp01(value); } }
     }
 
-    public class Selectable : MonoBehaviour
-    {
-        public bool interactable = true;
-    }
-
-    public class Button : Selectable
+    public class Button : MonoBehaviour
     {
         [Serializable] public class ButtonClickedEvent : UnityEvent { }
         public ButtonClickedEvent onClick = new ButtonClickedEvent();
     }
 
-    public class Scrollbar : Selectable
+    public class Scrollbar : MonoBehaviour
     {
         [Serializable] public class ScrollEvent : UnityEvent<float> { }
         [SerializeField] float m_Value;
@@ -122,23 +105,11 @@ namespace UnityEngine.UI
         public float size { get { return m_Size; } set { m_Size = Mathf.Clamp01(value); } }
     }
 
-    public class InputField : Selectable
+    public class InputField : MonoBehaviour
     {
         [Serializable] public class SubmitEvent : UnityEvent<string> { }
-        [Serializable] public class OnChangeEvent : UnityEvent<string> { }
         [SerializeField] string m_Text = "";
         public SubmitEvent onEndEdit = new SubmitEvent();
-        public OnChangeEvent onValueChanged = new OnChangeEvent();
-        public string text
-        {
-            get { return m_Text; }
-            set
-            {
-                string v = value ?? "";
-                if (v == m_Text) return;
-                m_Text = v;
-                onValueChanged.Invoke(v);
-            }
-        }
+        public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
     }
 }
