@@ -32,16 +32,10 @@ namespace MELVANIA.Managers
         }
 
         /// <summary>
-        /// index is the pack's place in shopDataSO.conversions; an index outside the list buys
-        /// nothing.
+        /// index is the pack's place in shopDataSO.conversions.
         /// </summary>
         public void BuyProduct(int index)
         {
-            if (index < 0 || index >= shopDataSO.conversions.Count)
-            {
-                return;
-            }
-
             CoinDollarConversion pack = shopDataSO.conversions[index];
             Billing.Store.Buy(pack.productId, paid => BuyProductResult(pack, paid));
         }
@@ -50,7 +44,7 @@ namespace MELVANIA.Managers
         void BuyProductResult(CoinDollarConversion pack, bool paid)
         {
             // An unpaid or cancelled purchase changes nothing.
-            if (paid && GameManager.instance != null)
+            if (paid)
             {
                 GameManager.instance.GetCoins(pack.coins);
             }

@@ -18,37 +18,22 @@ namespace MELVANIA.Misc
         private float[] cumulativeWeights;
         private float totalWeight;
 
-        public DiscretePDF()
-        {
-        }
-
         public void Init()
         {
             cumulativeWeights = new float[weights.Count];
             totalWeight = 0f;
             for (int i = 0; i < weights.Count; i++)
             {
-                // Negative weights count as zero.
-                totalWeight += Math.Max(0f, weights[i]);
+                totalWeight += weights[i];
                 cumulativeWeights[i] = totalWeight;
             }
         }
 
         /// <summary>
-        /// Outcomes with weight zero never come up. With no positive weight at all it returns 0.
+        /// Outcomes with weight zero never come up.
         /// </summary>
         public int Random()
         {
-            if (cumulativeWeights == null)
-            {
-                Init();
-            }
-
-            if (totalWeight <= 0f)
-            {
-                return 0;
-            }
-
             // A roll in [0, total): outcome i owns the stretch from the previous running total up
             // to its own, so a zero weight owns nothing.
             float roll = UnityEngine.Random.value * totalWeight;

@@ -69,9 +69,6 @@ namespace MELVANIA.Misc
                 pools.Add(prefab, pool);
             }
 
-            // Objects destroyed from outside are dropped from the pool.
-            pool.RemoveAll(X => X == null);
-
             for (int i = 0; i < pool.Count; i++)
             {
                 if (!pool[i].activeSelf)

@@ -15,8 +15,7 @@ namespace MELVANIA.UI
         private bool isScrolling;
 
         /// <summary>
-        /// Starts from 0 and always ends exactly on target; a duration of 0 or less shows it at
-        /// once.
+        /// Starts from 0 and always ends exactly on target.
         /// </summary>
         public void Init(int _target, float _duration)
         {
@@ -25,13 +24,6 @@ namespace MELVANIA.UI
             duration = _duration;
             timer = 0f;
             isScrolling = true;
-
-            if (duration <= 0f)
-            {
-                Finish();
-                return;
-            }
-
             text.text = "0";
         }
 
