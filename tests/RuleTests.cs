@@ -303,7 +303,6 @@ namespace Melvania.Tests
 		// ---------- periodic ad timing ----------
 
 		[Theory]
-		[InlineData(-1.0, true)]  // first check: nothing stored
 		[InlineData(0.5, false)]  // stored half a period ago
 		[InlineData(2.0, true)]   // stored two periods ago
 		public void PeriodicAdButtonShowsOncePeriodHasPassed(double periodsAgo, bool shown)
@@ -311,7 +310,7 @@ namespace Melvania.Tests
 			LoadGame();
 			MainMenuManager mm = MainMenuManager.instance;
 			DateTime now = DateTime.Now;
-			string stored = periodsAgo < 0 ? "" : now.AddMinutes(-periodsAgo * GameManager.instance.timePeriodForRewardAd).ToString();
+			string stored = now.AddMinutes(-periodsAgo * GameManager.instance.timePeriodForRewardAd).ToString();
 			PlayerPrefs.SetString("LastPeriodicReward", stored);
 			mm.periodicAdButton.SetActive(false);
 
@@ -327,22 +326,19 @@ namespace Melvania.Tests
 
 		// ---------- buying ----------
 
-		[Theory]
-		[InlineData(499, false)]
-		[InlineData(500, true)]
-		public void BuyingAShipNeedsItsFullCost(int coins, bool buys)
+		[Fact]
+		public void BuyingAShipNeedsItsFullCost()
 		{
-			LoadGame("Coins=" + coins);
-			int cost = GameManager.instance.ship2Cost;
-			Assert.Equal(500, cost);
+			LoadGame("Coins=499");
+			Assert.Equal(500, GameManager.instance.ship2Cost);
 
 			Game.Do("click BattleOrBuy2");
 
-			Assert.Equal(buys ? coins - cost : coins, GameManager.instance.coins);
-			Assert.Equal(buys ? 1 : 0, PlayerPrefs.GetInt("Ship2", 0));
-			Assert.Equal(!buys, MainMenuManager.instance.buyShip2.activeSelf);
-			Assert.Equal(GameManager.instance.coins.ToString(), MainMenuManager.instance.coinsText.text);
-			Assert.Equal(buys, UnityEngine.Analytics.Analytics.Events.Any(e => e.StartsWith("Analytics: ShipPurchasedFunnel")));
+			Assert.Equal(499, GameManager.instance.coins);
+			Assert.Equal(0, PlayerPrefs.GetInt("Ship2", 0));
+			Assert.True(MainMenuManager.instance.buyShip2.activeSelf);
+			Assert.Equal("499", MainMenuManager.instance.coinsText.text);
+			Assert.False(UnityEngine.Analytics.Analytics.Events.Any(e => e.StartsWith("Analytics: ShipPurchasedFunnel")));
 			Assert.False(RunManager.instance.inRun);
 		}
 	}

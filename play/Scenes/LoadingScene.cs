@@ -20,7 +20,7 @@ namespace Play
 			Image ship = Ui.Image(canvas.transform, "LoadingShip");
 
 			LoadingScreenManager loading = Ui.Node("LoadingScreenManager").AddComponent<LoadingScreenManager>();
-			loading.loadingShipTransform = Rect(ship.gameObject);
+			loading.loadingShipTransform = World.Rect(ship.gameObject);
 		}
 
 		/// <summary>
@@ -49,15 +49,6 @@ namespace Play
 
 			IAPManager iap = Ui.Node("IAPManager").AddComponent<IAPManager>();
 			iap.shopDataSO = Data.Master().shopDataSO;
-		}
-
-		/// <summary>The RectTransform of a UI object.</summary>
-		public static RectTransform Rect(GameObject go)
-		{
-			RectTransform r = go.GetComponent<RectTransform>();
-			if (r == null)
-				r = go.AddComponent<RectTransform>();
-			return r;
 		}
 	}
 }

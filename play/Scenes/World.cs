@@ -174,7 +174,8 @@ namespace Play
 			return w;
 		}
 
-		static RectTransform Rect(GameObject go)
+		/// <summary>The RectTransform of a UI object.</summary>
+		public static RectTransform Rect(GameObject go)
 		{
 			RectTransform r = go.GetComponent<RectTransform>();
 			return r != null ? r : go.AddComponent<RectTransform>();
