@@ -181,6 +181,17 @@ namespace Play
 			return r != null ? r : go.AddComponent<RectTransform>();
 		}
 
+		/// <summary>A text's pulse: scales out to `scale` and back in, 0.1 s each way.</summary>
+		static TransitionScale Pulse(Text text, float scale)
+		{
+			TransitionScale t = text.gameObject.AddComponent<TransitionScale>();
+			t.TransitionOutConfig.EndScale = new Vector3(scale, scale, scale);
+			t.TransitionOutConfig.Duration = 0.1f;
+			t.TransitionInConfig.StartScale = new Vector3(scale, scale, scale);
+			t.TransitionInConfig.Duration = 0.1f;
+			return t;
+		}
+
 		/// <summary>
 		/// The HUD canvas (score, stage message, kill streak, hurt flash) and GameGUIManager on its
 		/// own always-active object (ScoreManager calls it every frame, also in the menu).
@@ -193,11 +204,7 @@ namespace Play
 			GameGUIManager g = Ui.Node("GameGUIManager").AddComponent<GameGUIManager>();
 
 			g.scoreText = Ui.Text(h, "Score", "00000000");
-			g.scoreScale = g.scoreText.gameObject.AddComponent<TransitionScale>();
-			g.scoreScale.TransitionOutConfig.EndScale = new Vector3(1.2f, 1.2f, 1.2f);
-			g.scoreScale.TransitionOutConfig.Duration = 0.1f;
-			g.scoreScale.TransitionInConfig.StartScale = new Vector3(1.2f, 1.2f, 1.2f);
-			g.scoreScale.TransitionInConfig.Duration = 0.1f;
+			g.scoreScale = Pulse(g.scoreText, 1.2f);
 
 			g.messageText = Ui.Text(h, "Message", "");
 			g.messageMove = g.messageText.gameObject.AddComponent<TransitionMove>();
@@ -208,11 +215,7 @@ namespace Play
 			g.messageMove.TransitionOutConfig.Duration = 0.5f;
 
 			g.streakText = Ui.Text(h, "Streak", "1X");
-			g.streakScale = g.streakText.gameObject.AddComponent<TransitionScale>();
-			g.streakScale.TransitionOutConfig.EndScale = new Vector3(1.3f, 1.3f, 1.3f);
-			g.streakScale.TransitionOutConfig.Duration = 0.1f;
-			g.streakScale.TransitionInConfig.StartScale = new Vector3(1.3f, 1.3f, 1.3f);
-			g.streakScale.TransitionInConfig.Duration = 0.1f;
+			g.streakScale = Pulse(g.streakText, 1.3f);
 			g.streakNameText = Ui.Text(h, "StreakName", "");
 			g.streakNameText.gameObject.SetActive(false);
 			g.streakTimerImage = Ui.Image(h, "StreakTimer", 0f);
