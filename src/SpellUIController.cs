@@ -63,7 +63,7 @@ public class SpellUIController : MonoBehaviour
             qualityMarkerTransform.rotation = Quaternion.Euler(0, 0, currentPosition);
             // The marker bounces between about -65 and 65 degrees. It can overshoot by one frame's
             // step before turning back.
-            if (currentPosition > 65f || currentPosition < -65f)
+            if ((currentPosition > 65f && speed > 0f) || (currentPosition < -65f && speed < 0f))
             {
                 speed *= -1f;
             }

@@ -183,6 +183,23 @@ namespace Melvania.Tests
 		}
 
 		[Fact]
+		public void J6_AnIslandLeavesThePlayerAPassageOnOneSide()
+		{
+			StartRun();
+			IslandController prefab = Spawner.instance.enemies.Find(e => e.name == "Island").GetComponent<IslandController>();
+			prefab.minScale = prefab.maxScale = 1f;
+			prefab.minPlayerPassageWidth = 6f;                  // wider than either side of a centred island
+			prefab.minIslandAppearWidth = 1f;
+			for (int n = 0; n < 20; n++)
+			{
+				Spawn("Island", 0);
+				Transform island = Spawner.instance.lastSpawnedIslandTransform, leader = All<EnemyFormationLeader>().Last().transform;
+				float offset = Vector3.Dot(island.position - leader.position, leader.right);
+				Assert.True(offset - prefab.leftExtend + 7f >= 6f || 7f - (offset + prefab.rightExtend) >= 6f, "offset " + offset);
+			}
+		}
+
+		[Fact]
 		public void J7_GunsTradeBulletsWithAnEnemyUntilItDiesAndExplodes()
 		{
 			StartRun();
@@ -213,6 +230,32 @@ namespace Melvania.Tests
 			rocket = Rocket(new Vector3(0f, 0f, 4f), 0.1f);
 			Assert.True(Until(() => !rocket.gameObject.activeSelf, 2f));
 			Assert.Equal(90f, Player.HealthPercentage);                        // blast too small to reach it
+		}
+
+		[Fact]
+		public void J7_PooledEnemyBulletsAndBombsLiveTheirWholeNewLifetime()
+		{
+			StartRun();
+			EnemyBulletController bullet = Pooler.instance.GetBullet(BulletType.EnemyType1).GetComponent<EnemyBulletController>();
+			bullet.Init(new Vector3(0f, 0f, 1f), -Vector3.forward, 5f, 8f, 1f);
+			Game.Do("wait 0.3");                                              // hits the ship: back to the pool
+			Assert.Equal((95f, false), (Player.HealthPercentage, bullet.gameObject.activeSelf));
+			Assert.Same(bullet.gameObject, Pooler.instance.GetBullet(BulletType.EnemyType1));
+			bullet.Init(new Vector3(4f, 0f, 8f), Vector3.forward, 5f, 0f, 5f);
+			Game.Do("wait 1");
+			Assert.True(bullet.gameObject.activeSelf);
+
+			EnemyDropBombController bomb = Pooler.instance.GetBullet(BulletType.EnemyDropBomb1).GetComponent<EnemyDropBombController>();
+			bomb.startingScale = 3f;
+			bomb.endScale = 1f;
+			bomb.flightTime = 1f;
+			bomb.Init(new Vector3(4f, 0f, 8f), Vector3.forward, 5f, 0f, 1.5f);
+			Game.Do("wait 1.1");                                              // exploded: back to the pool
+			Assert.False(bomb.gameObject.activeSelf);
+			Assert.Same(bomb.gameObject, Pooler.instance.GetBullet(BulletType.EnemyDropBomb1));
+			bomb.Init(new Vector3(4f, 0f, 8f), Vector3.forward, 5f, 0f, 5f);
+			Game.Do("wait 0.6");
+			Assert.True(bomb.gameObject.activeSelf);
 		}
 
 		static EnemyRocketController Rocket(Vector3 position, float radius)
@@ -312,10 +355,10 @@ namespace Melvania.Tests
 			OceanScroller ocean = Rm.waterBaseRenderer.GetComponent<OceanScroller>();
 			Game.Do("wait 0.5", "click Pause");
 			Assert.True(Rm.paused && Menu.pauseMenuCanvas.activeSelf && !Rm.wake.activeSelf);
-			Assert.Equal(new[] { 0f, 0f, 0f, 0f }, new[] { Rm.enemyMovementTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
+			Assert.Equal(new[] { 0f, 0f, 0f, 0f, 0f }, new[] { Rm.enemyMovementTimeScale, Rm.enemyGunTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
 			Game.Do("click Resume");
 			Assert.True(!Rm.paused && Menu.inGameMenuCanvas.activeSelf && Rm.wake.activeSelf);
-			Assert.Equal(new[] { 1f, 1f, 0.05f, 0.1f }, new[] { Rm.enemyMovementTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
+			Assert.Equal(new[] { 1f, 1f, 1f, 0.05f, 0.1f }, new[] { Rm.enemyMovementTimeScale, Rm.enemyGunTimeScale, Rm.playerGunTimeScale, ocean.speed, water.GetFloat("_UPanSpeed") });
 			Game.Do("click Pause", "click Exit");
 			Assert.True(Menu.mainMenuManagerCanvas.activeSelf && !Menu.pauseMenuCanvas.activeSelf && !Rm.inRun);
 			float offset = Rm.waterBaseRenderer.material.mainTextureOffset.y;
@@ -338,7 +381,7 @@ namespace Melvania.Tests
 			Player.EnemyBulletHit(100f);                                     // invulnerable for a moment
 			Assert.True(!Menu.deathCanvas.activeSelf && !Rm.paused && Gm.coins == 15);
 			Assert.Equal((100f, Vector3.zero), (Player.HealthPercentage, Player.transform.position));
-			Sm.CoinPicked(1);
+			Sm.CoinPicked(3);
 			Game.Do("wait 3.1");
 			Player.EnemyBulletHit(100f);                                     // the second death: summary
 			Game.Do("wait 1.1");

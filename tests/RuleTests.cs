@@ -57,6 +57,7 @@ namespace Melvania.Tests
 		[Theory]
 		[InlineData("ocean", 1f, 1f, 0f, 0f)]     // ocean state: a random option strictly inside the window
 		[InlineData("ocean", 1f, 1f, 0f, 1000f)]  // nothing inside: the hardest option below the window
+		[InlineData("ocean", 1f, 1f, 0f, -1000f)] // nothing inside or below: the easiest option
 		[InlineData("island", 0f, 1f, 0f, 0f)]    // island state, island roll: island + land enemy
 		[InlineData("air", 0f, 0f, 1f, 0f)]       // island state, air roll: air-only option
 		[InlineData("air", 0f, 0f, 1f, 1000f)]    // air-only fallback below the window
@@ -74,7 +75,8 @@ namespace Melvania.Tests
 			float step = sp.difficultyDeltaInStage / 5f, min = sp.difficultyBase - step, max = sp.difficultyBase + step;
 			var cache = Cache(sp, kind);
 			var inside = cache.Where(o => o.Value > min && o.Value < max).ToList();
-			var expected = inside.Count > 0 ? inside : new[] { cache.Where(o => o.Value < min).OrderBy(o => o.Value).Last() }.ToList();
+			var below = cache.Where(o => o.Value < min).OrderBy(o => o.Value).ToList();
+			var expected = inside.Count > 0 ? inside : new[] { below.Count > 0 ? below.Last() : cache.OrderBy(o => o.Value).First() }.ToList();
 			Assert.Equal(raiseBase == 0f, inside.Count > 0);
 			Assert.Contains(new KeyValuePair<int, float>(sp.randLandEnemyIndex, sp.ratingNextWave), expected);
 			Assert.Empty(Engine.Exceptions);
@@ -86,6 +88,7 @@ namespace Melvania.Tests
 		public void KillsScoreWithTheStreakBeforeRaisingItWhichDecaysOrEndsOnAHit()
 		{
 			LoadGame();
+			Spawner.instance.enabled = false;                   // no waves: only these kills count
 			Game.Do("click BattleOrBuy1", "click Pause");
 			ScoreManager sm = ScoreManager.instance;
 			GameGUIManager gui = GameGUIManager.instance;
@@ -98,6 +101,9 @@ namespace Melvania.Tests
 			Assert.Equal(s0 + rate * (1 + 2 + 3), sm.CurrentScore);
 			Assert.Equal("4X", gui.streakText.text);
 
+			Engine.Run(sm.killStreakTime + 1f);
+			Assert.Equal("4X", gui.streakText.text);            // the streak waits while the run is paused
+			Game.Do("click Resume");
 			Engine.Run(sm.killStreakTime - 0.5f);
 			Assert.Equal("4X", gui.streakText.text);
 			Engine.Run(1f);

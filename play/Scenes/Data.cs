@@ -145,7 +145,7 @@ namespace Play
 			d.healthDropChance = 0.1f;
 			d.healthAmount = 25;
 			d.coinDropChance = 0.7f;
-			d.coinAmount = 1;
+			d.coinAmount = 3;
 			d.partDropChance = 0.05f;
 			d.individualPartsChance = new List<float> { 0.4f, 0.3f, 0.3f };
 			return d;

@@ -44,7 +44,7 @@ namespace MELVANIA.Enemy
                 isDead = true;
                 Death(true);
             }
-            else
+            else if (!isDead)
             {
                 // The killing hit goes through Death instead, so here damage per hit sets how many
                 // hits pay out coins.

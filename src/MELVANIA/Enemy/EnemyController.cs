@@ -149,7 +149,11 @@ namespace MELVANIA.Enemy
         /// </summary>
         public void FormationLeaderDeathListener()
         {
-            Death(false);
+            if (!isDead)
+            {
+                isDead = true;
+                Death(false);
+            }
         }
 
         /// <summary>

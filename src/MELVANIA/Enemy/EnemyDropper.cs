@@ -22,7 +22,7 @@ namespace MELVANIA.Enemy
         {
             DarkTonic.MasterAudio.MasterAudio.PlaySound(enemyDeathSound);
 
-            DropsManager.instance.Death(transform.position, ExplosionType.EnemyDeath,
+            DropsManager.instance.Death(transform.position, explosionType,
                 minCoinDropCount, maxCoinDropCount,
                 minHealthDropCount, maxHealthDropCount);
         }

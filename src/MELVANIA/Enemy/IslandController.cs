@@ -48,9 +48,9 @@ namespace MELVANIA.Enemy
             if (HelperFunctions.GetRandomBool())
             {
                 // Island on one side of the lane. With screenWidth 12, passage 3, appear width 2
-                // and rightExtend 1, the offset falls between -4 and 3.
-                float minRange = -screenWidth / 2 + minPlayerPassageWidth - rightExtend;
-                float maxRange = + screenWidth / 2 - minIslandAppearWidth - rightExtend;
+                // and rightExtend 1, the offset falls between -5 and 2.
+                float minRange = -screenWidth / 2 + minIslandAppearWidth - rightExtend;
+                float maxRange = + screenWidth / 2 - minPlayerPassageWidth - rightExtend;
                 newOffset = Random.Range(minRange, maxRange);
 
             }

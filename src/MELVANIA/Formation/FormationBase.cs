@@ -76,17 +76,19 @@ namespace MELVANIA.Formation
         /// </summary>
         protected IEnumerator TryAttachingToSpline()
         {
-            // Reads the controller and spline fields only after the wait, so a row placed in the
-            // same frame can overwrite them.
-            while (!splineToAttach.IsInitialized)
+            // Keeps this row's controller and spline before the wait, so a row placed while it
+            // waits cannot overwrite them.
+            SplineController controller = controllerToAttach;
+            CurvySpline spline = splineToAttach;
+            while (!spline.IsInitialized)
             {
                 yield return null;
             }
             // Start at the head of the spline.
-            controllerToAttach.InitialPosition = 0;
-            controllerToAttach.Speed *= 1f;
-            controllerToAttach.Spline = splineToAttach;
-            controllerToAttach.Prepare();
+            controller.InitialPosition = 0;
+            controller.Speed *= 1f;
+            controller.Spline = spline;
+            controller.Prepare();
         }
 
 

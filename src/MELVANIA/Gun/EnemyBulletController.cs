@@ -25,7 +25,7 @@ namespace MELVANIA.Gun
                 // A hit deals damage and returns the bullet to the pool. The reflect check below
                 // still runs in the same call.
                 col.GetComponent<IEnemyBulletHit>().EnemyBulletHit(damage);
-                gameObject.SetActive(false);
+                Death();
             }
 
             if(HelperFunctions.HasComponent<IEnemyBulletReflect>(col))

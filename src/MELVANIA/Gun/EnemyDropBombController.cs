@@ -55,7 +55,7 @@ namespace MELVANIA.Gun
             if (currentScale < endScale)
             {
                 DropBombExplode();
-                gameObject.SetActive(false);
+                Death();
             }
 
             // Still runs on the frame the bomb is turned off.

@@ -121,7 +121,9 @@ namespace MELVANIA.Managers
 			playerController.Restart();
 			inRun = true;
 			paused = false;
+			canRevive = true;
 			SetAllScalesTo1();
+			UnpauseWater();
 			ScoreManager.instance.EndRun();
 		}
 
@@ -134,9 +136,6 @@ namespace MELVANIA.Managers
 		}
 
 
-    /// <summary>
-    /// enemyGunTimeScale is not touched here, so pausing and resuming do not change it.
-    /// </summary>
     private void SetAllScalesTo1()
     {
 		playerGunTimeScale = 1;
@@ -147,6 +146,7 @@ namespace MELVANIA.Managers
 		playerDroneMovementTimeScale = 1;
 		rescueTimeScale = 1;
 		enemyMovementTimeScale = 1;
+		enemyGunTimeScale = 1;
     }
 
     private void SetAllScalesTo0()
@@ -160,6 +160,7 @@ namespace MELVANIA.Managers
 		playerDroneMovementTimeScale = 0;
 
 		enemyMovementTimeScale = 0;
+		enemyGunTimeScale = 0;
     }
 
         /// <summary>

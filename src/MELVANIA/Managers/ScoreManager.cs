@@ -60,7 +60,8 @@ namespace MELVANIA.Managers
 			//Kill Streak Logic
 			if (killStreak != 1)
 			{
-				killStreakTimer += Time.deltaTime;
+				if (!RunManager.instance.paused)
+					killStreakTimer += Time.deltaTime;
 				// When the streak decays the timer keeps its value until the next frame resets it
 				// in the else branch.
 				if (killStreakTimer > killStreakTime)
@@ -152,9 +153,9 @@ namespace MELVANIA.Managers
         /// </summary>
         public void CoinPicked(int value)
 		{
-			// Each pickup adds 3 to coinsCollected regardless of value, while score uses coinsRate
-			// times the current streak.
-			coinsCollected += 3;
+			// Each pickup adds its value to coinsCollected, while score uses coinsRate times the
+			// current streak.
+			coinsCollected += value;
 			currentScore += (coinsRate * killStreak);
 			GameGUIManager.instance.UpdateScoreGUI(currentScore,true);
         }

@@ -140,8 +140,8 @@ namespace MELVANIA.Managers
 
         /// <summary>
         /// Builds three spawn caches, each sorted by ascending difficulty. GetCachedSpawn's
-        /// fallback relies on that order, since FindLast then returns the hardest option below the
-        /// window.
+        /// fallback relies on that order, since FindLastIndex then finds the hardest option below
+        /// the window.
         /// </summary>
         private void CreateCachedSpawnOptions()
         {
@@ -433,7 +433,7 @@ namespace MELVANIA.Managers
 
         /// <summary>
         /// Picks a random option strictly inside (min, max). If none fits, it takes the hardest
-        /// option below min.
+        /// option below min, or the easiest one when none is below.
         /// </summary>
         private void GetCachedSpawn(out int enemyIndex, out int landEnemyIndex, out GameObject formation, float difficultyMin, float difficultyMax)
         {
@@ -450,9 +450,9 @@ namespace MELVANIA.Managers
                 }
                 else
                 {
-                    // If every option is at or above min, FindLast finds nothing and returns the
-                    // default SpawnOption.
-                    SpawnOption _spawnOption = cachedOceanSpawnOptions.FindLast(X => { return X.difficulty < difficultyMin; });
+                    // If every option is at or above min, FindLastIndex finds nothing and the
+                    // easiest option, the first, is taken.
+                    SpawnOption _spawnOption = cachedOceanSpawnOptions[Mathf.Max(0, cachedOceanSpawnOptions.FindLastIndex(X => { return X.difficulty < difficultyMin; }))];
                     enemyIndex = _spawnOption.enemyIndex;
                     landEnemyIndex = _spawnOption.landEnemyIndex;
                     formation = _spawnOption.formation;
@@ -480,7 +480,7 @@ namespace MELVANIA.Managers
                         }
                         else
                         {
-                            SpawnOption _spawnOption = cachedIslandSpawnOptions.FindLast(X => { return X.difficulty < difficultyMin; });
+                            SpawnOption _spawnOption = cachedIslandSpawnOptions[Mathf.Max(0, cachedIslandSpawnOptions.FindLastIndex(X => { return X.difficulty < difficultyMin; }))];
                             enemyIndex = _spawnOption.enemyIndex;
                             landEnemyIndex = _spawnOption.landEnemyIndex;
                             formation = _spawnOption.formation;
@@ -507,7 +507,7 @@ namespace MELVANIA.Managers
                             }
                             else
                             {
-                                SpawnOption _spawnOption = cachedIslandSpawnOptions.FindLast(X => { return X.difficulty < difficultyMin; });
+                                SpawnOption _spawnOption = cachedIslandSpawnOptions[Mathf.Max(0, cachedIslandSpawnOptions.FindLastIndex(X => { return X.difficulty < difficultyMin; }))];
                                 enemyIndex = _spawnOption.enemyIndex;
                                 landEnemyIndex = _spawnOption.landEnemyIndex;
                                 formation = _spawnOption.formation;
@@ -530,7 +530,7 @@ namespace MELVANIA.Managers
                 }
                 else
                 {
-                    SpawnOption _spawnOption = cachedOnlyAirSpawnOptions.FindLast(X => { return X.difficulty < difficultyMin; });
+                    SpawnOption _spawnOption = cachedOnlyAirSpawnOptions[Mathf.Max(0, cachedOnlyAirSpawnOptions.FindLastIndex(X => { return X.difficulty < difficultyMin; }))];
                     enemyIndex = _spawnOption.enemyIndex;
                     landEnemyIndex = _spawnOption.landEnemyIndex;
                     formation = _spawnOption.formation;

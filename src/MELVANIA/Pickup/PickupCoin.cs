@@ -20,6 +20,7 @@ namespace MELVANIA.Pickup
         public override void Init(int value, float initialDriftAngle, float initialDriftDuration, float initialDriftSpeed)
         {
             base.Init(value, initialDriftAngle, initialDriftDuration, initialDriftSpeed);
+            coinAmount = value;
 
             isDrifting = true;
             initialDriftTimer = 0;
