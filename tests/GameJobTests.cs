@@ -195,7 +195,8 @@ namespace Melvania.Tests
 				Spawn("Island", 0);
 				Transform island = Spawner.instance.lastSpawnedIslandTransform, leader = All<EnemyFormationLeader>().Last().transform;
 				float offset = Vector3.Dot(island.position - leader.position, leader.right);
-				Assert.True(offset - prefab.leftExtend + 7f >= 6f || 7f - (offset + prefab.rightExtend) >= 6f, "offset " + offset);
+				float half = prefab.screenWidth / 2;
+				Assert.True(offset - prefab.leftExtend + half >= 6f || half - (offset + prefab.rightExtend) >= 6f, "offset " + offset);
 			}
 		}
 
